@@ -459,7 +459,6 @@ public class eater_mainScript : MonoBehaviour
         // is mirrored or held still instead.
         if (takenAlcohol == true)
         {
-            StartCoroutine(alcohol());
             if (Time.time >= nextUpdate)
             {
                 Debug.Log(Time.time + ">=" + nextUpdate);
@@ -1904,7 +1903,7 @@ public class eater_mainScript : MonoBehaviour
         // sprites.
         Destroy(rotator.GetComponent<PolygonCollider2D>());
         rotator_decider = UnityEngine.Random.Range(0, 200);
-        if (rotator_decider > 0 && rotator_decider <= 10)
+        if (rotator_decider >= 0 && rotator_decider <= 10)
         {
             rotator.GetComponent<SpriteRenderer>().sprite = rot_1;
             rotator.AddComponent<PolygonCollider2D>();
@@ -2010,7 +2009,7 @@ public class eater_mainScript : MonoBehaviour
     {
         Destroy(rotator.GetComponent<PolygonCollider2D>());
         rotator_decider = UnityEngine.Random.Range(0, 200);
-        if (rotator_decider > 0 && rotator_decider <= 10)
+        if (rotator_decider >= 0 && rotator_decider <= 10)
         {
             rotator.GetComponent<SpriteRenderer>().sprite = rot_1;
             rotator.AddComponent<PolygonCollider2D>();

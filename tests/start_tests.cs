@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static scene;
+using static test_scene;
 
 public class start_tests
 {

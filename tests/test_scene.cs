@@ -2,13 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // The engine stand-in keeps one world, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Opens a round through the start's own scene builder, each with a PlayerPrefs file of its own.
-static class scene
+static class test_scene
 {
     public static eater_mainScript main => eater_start.mainScript;
     public static eater_eaterScript eater => eater_start.eater;
@@ -20,6 +21,24 @@ static class scene
         eater_start.open(mode, seed, prefs);
         return prefs;
     }
+
+    // An item of the game's kind, placed where the contacts will meet it.
+    public static GameObject drop(GameObject template, string name, Sprite look, float x, float y)
+    {
+        var item = Object.Instantiate(template);
+        item.SetActive(true);
+        item.name = name;
+        item.tag = "insObj";
+        item.GetComponent<SpriteRenderer>().sprite = look;
+        item.GetComponent<SpriteRenderer>().enabled = true;
+        item.GetComponent<PolygonCollider2D>().enabled = true;
+        item.transform.position = new Vector3(x, y);
+        return item;
+    }
+
+    public static void aim_up() => eater_start.command("aim", "960", "1000");
+
+    public static float facing => main.rotator.transform.eulerAngles.z;
 
     public static string sprite(GameObject shown) => shown.GetComponent<SpriteRenderer>().sprite?.name;
 

@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+using static test_scene;
+
+public class fault_tests
+{
+    [Fact]
+    public void an_alcohol_pickup_ends_and_the_pointer_aims_again()
+    {
+        open("arcade");
+        eater_start.run(0.6);
+        drop(main.powerup, "powerup_99", main.sp_powerup_6, -1.2f, 0);
+        eater_start.run(0.3);
+        Assert.True(eater.alcohol.isPlaying);
+
+        // One pickup runs one loading bar, filling it over 5 s.
+        eater_start.run(2.5);
+        Assert.InRange(main.slider.value, 0.4f, 0.6f);
+        aim_up();
+        eater_start.run(7.3);
+
+        Assert.False(eater.alcohol.isPlaying);
+        Assert.False(eater.loadingScreen.activeSelf);
+        // The camera's shake moves the centre by a few pixels.
+        Assert.Equal(90f, facing, 1f);
+    }
+
+    [Theory]
+    [InlineData("arcade")]
+    [InlineData("survival")]
+    public void a_rotator_draw_of_0_picks_the_first_sprite_and_a_collider(string mode)
+    {
+        int seed = 0;
+        do
+        {
+            open(mode, seed++);
+            eater_start.run(PlayerLoop.Step);
+        }
+        while (main.rotator_decider != 0);
+
+        Assert.Same(main.rot_1, main.rotator.GetComponent<SpriteRenderer>().sprite);
+        Assert.NotNull(main.rotator.GetComponent<PolygonCollider2D>());
+    }
+}
