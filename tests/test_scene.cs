@@ -14,9 +14,11 @@ static class test_scene
     public static eater_mainScript main => eater_start.mainScript;
     public static eater_eaterScript eater => eater_start.eater;
 
+    static StringWriter output;
+
     public static string open(string mode, int seed = 1, string prefs = null)
     {
-        eater_start.output = TextWriter.Null;
+        eater_start.output = output = new StringWriter();
         prefs ??= Path.GetTempFileName();
         eater_start.open(mode, seed, prefs);
         return prefs;
@@ -35,6 +37,11 @@ static class test_scene
         item.transform.position = new Vector3(x, y);
         return item;
     }
+
+    public static void run(double seconds) => eater_start.run(seconds);
+
+    // The contacts of the eater that the start has reported, such as "hit enemy_".
+    public static int reported(string contact) => output.ToString().Split('\n').Count(line => line.Contains(contact) && line.EndsWith("by eater"));
 
     public static void aim_up() => eater_start.command("aim", "960", "1000");
 

@@ -110,6 +110,12 @@ namespace UnityEngine
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0f;
+
+        internal static void Clear()
+        {
+            axes.Clear();
+            mousePosition = default;
+        }
     }
 
     public static class Debug
@@ -136,7 +142,7 @@ namespace UnityEngine
             values.Clear();
             foreach (var fields in File.Exists(path) ? File.ReadAllLines(path).Select(line => line.Split('\t')) : Enumerable.Empty<string[]>())
             {
-                values[fields[0]] = fields[1] == "int" ? int.Parse(fields[2], CultureInfo.InvariantCulture) : float.Parse(fields[2], CultureInfo.InvariantCulture);
+                values[fields[0]] = fields[1] == "int" ? int.Parse(fields[2], CultureInfo.InvariantCulture) : (object)float.Parse(fields[2], CultureInfo.InvariantCulture);
             }
         }
 

@@ -62,12 +62,13 @@ namespace UnityEngine
         static readonly PriorityQueue<Routine, double> scaledWaits = new PriorityQueue<Routine, double>();
         static readonly PriorityQueue<Routine, double> realtimeWaits = new PriorityQueue<Routine, double>();
 
-        // A new world: no objects, no routines, every clock at 0.
+        // A new world: no objects, no routines, no input, every clock at 0.
         public static void Reset()
         {
             Object.scene.ToList().ForEach(Object.Destroy);
             realTime = scaledTime = frameDelta = 0;
             Time.timeScale = 1f;
+            Input.Clear();
             NewLevel();
         }
 
