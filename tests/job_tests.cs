@@ -222,8 +222,8 @@ public class job_tests
     public void at_0_health_the_game_is_over_and_retry_starts_a_new_round()
     {
         open("arcade");
-        run(2.5);
-        for (int i = 0; i < 8; i++)
+        run(4.5);
+        for (int i = 0; i < eater.healthCounter / 5; i++)
         {
             drop(main.enemy, "enemy_9" + i, main.sp_enemy_1, -1, 0);
         }
@@ -232,6 +232,7 @@ public class job_tests
         Assert.Equal(0f, Time.timeScale);
         Assert.Same(main.GameoverSprite, eater_start.pause.Banner.GetComponent<SpriteRenderer>().sprite);
         Assert.Same(eater_start.pause.retryBtnSprite, eater_start.pause.resume.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(2f, eater.blurEffect_Value.GetFloat("_Size"));
         var enemy = GameObject.Find("enemy_1").transform.position;
         run(1);
         Assert.Equal(enemy, GameObject.Find("enemy_1").transform.position);

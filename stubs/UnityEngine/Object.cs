@@ -111,11 +111,7 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.Euler(0, 0, 0);
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value.x, value.y, value.z);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
     }
 
     public class Behaviour : Component
