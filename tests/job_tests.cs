@@ -253,6 +253,7 @@ public class job_tests
         run(0.1);
         var enemy = GameObject.Find("enemy_1");
         var paused_at = enemy.transform.position;
+        float paused_distance = distance(enemy);
         float level_time = Time.timeSinceLevelLoad;
         run(1);
         Assert.Equal(0f, Time.timeScale);
@@ -262,7 +263,7 @@ public class job_tests
 
         eater_start.command("resume");
         run(0.2);
-        Assert.True(distance(enemy) < Math.Sqrt(paused_at.x * paused_at.x + paused_at.y * paused_at.y));
+        Assert.True(distance(enemy) < paused_distance);
     }
 
     [Fact]

@@ -44,7 +44,6 @@ namespace UnityEngine
             if (target is GameObject gameObject)
             {
                 scene.Remove(gameObject);
-                gameObject.components.ForEach(component => component.destroyed = true);
             }
             else if (target is Component component)
             {

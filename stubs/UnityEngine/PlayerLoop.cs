@@ -105,17 +105,19 @@ namespace UnityEngine
             Send("Update");
 
             resumeNow.ForEach(Run);
-            var due = new List<Routine>();
-            while (scaledWaits.TryPeek(out var routine, out var wake) && wake <= scaledTime + 1e-9)
-            {
-                due.Add(scaledWaits.Dequeue());
-            }
-            while (realtimeWaits.TryPeek(out var routine, out var wake) && wake <= realTime + 1e-9)
-            {
-                due.Add(realtimeWaits.Dequeue());
-            }
+            var due = Due(scaledWaits, scaledTime).Concat(Due(realtimeWaits, realTime)).ToList();
             due.ForEach(Run);
             SceneManagement.SceneManager.LoadPending();
+        }
+
+        static List<Routine> Due(PriorityQueue<Routine, double> waits, double now)
+        {
+            var due = new List<Routine>();
+            while (waits.TryPeek(out var routine, out var wake) && wake <= now + 1e-9)
+            {
+                due.Add(waits.Dequeue());
+            }
+            return due;
         }
 
         static List<MonoBehaviour> Behaviours() => Object.scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
