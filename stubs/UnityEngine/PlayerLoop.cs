@@ -65,15 +65,16 @@ namespace UnityEngine
         // A new world: no objects, no routines, no input, every clock at 0.
         public static void Reset()
         {
-            Object.scene.ToList().ForEach(Object.Destroy);
             realTime = scaledTime = frameDelta = 0;
             Time.timeScale = 1f;
             Input.Clear();
             NewLevel();
         }
 
+        // Every object and routine of the old scene goes, and level time starts again at 0.
         internal static void NewLevel()
         {
+            Object.scene.ToList().ForEach(Object.Destroy);
             nextFrame.Clear();
             scaledWaits.Clear();
             realtimeWaits.Clear();
@@ -194,7 +195,6 @@ namespace UnityEngine.SceneManagement
             {
                 return;
             }
-            Object.scene.ToList().ForEach(Object.Destroy);
             PlayerLoop.NewLevel();
             active.name = pending;
             pending = null;
