@@ -801,9 +801,9 @@ public class eater_mainScript : MonoBehaviour
 
         if (PlayerPrefs.GetInt("kidss") == 1)
         {
-            // Game over needs healthCounter to be exactly 0. This branch runs on every frame while
-            // that holds.
-            if (bloodd.healthCounter == 0f)
+            // Game over comes once healthCounter reaches 0 or below. This branch runs on every
+            // frame while that holds.
+            if (bloodd.healthCounter <= 0f)
             {
                 legend_music.Pause();
                 death_sound.Play();
@@ -838,7 +838,7 @@ public class eater_mainScript : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("kidss") == 0)
         {
-            if (bloodd.healthCounter == 0f)
+            if (bloodd.healthCounter <= 0f)
             {
                 legend_music.Pause();
                 death_sound.Play();
@@ -1423,7 +1423,7 @@ public class eater_mainScript : MonoBehaviour
         // freezeTime drops 0.1 per pass of 0.15 s, so the rotator is held for about 30 passes,
         // roughly 4.5 s. takenFreeze keeps FixedUpdate from calling Touch_Aim meanwhile.
         freezeTime = 3f;
-        Vector3 rotator_pos = new Vector3(rotator.transform.rotation.x, rotator.transform.rotation.y, rotator.transform.rotation.z);
+        Vector3 rotator_pos = rotator.transform.eulerAngles;
         takenFreeze = true;
         StartCoroutine(bar_anim());
         for (int freezerTime = 0; freezerTime <= 50; freezerTime++)

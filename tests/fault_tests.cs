@@ -28,6 +28,27 @@ public class fault_tests
     [Theory]
     [InlineData("arcade")]
     [InlineData("survival")]
+    public void health_taken_past_0_without_standing_on_it_ends_the_round(string mode)
+    {
+        open(mode);
+        eater_start.run(0.6);
+        drop(main.powerup, "powerup_99", main.sp_powerup_2, -1, 0);
+        eater_start.run(0.2);
+        // Poison has taken 1, so enemies taking 5 each step over 0.
+        for (int i = 0; i <= eater.healthCounter / 5; i++)
+        {
+            drop(main.enemy, "enemy_9" + i, main.sp_enemy_1, -1, 0);
+        }
+        eater_start.run(0.2);
+
+        Assert.True(eater.healthCounter < 0f);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Same(main.GameoverSprite, eater_start.pause.Banner.GetComponent<SpriteRenderer>().sprite);
+    }
+
+    [Theory]
+    [InlineData("arcade")]
+    [InlineData("survival")]
     public void a_rotator_draw_of_0_picks_the_first_sprite_and_a_collider(string mode)
     {
         int seed = 0;

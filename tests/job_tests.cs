@@ -126,14 +126,18 @@ public class job_tests
     [Fact]
     public void freeze_keeps_the_pointer_from_turning_the_rotator_for_a_while()
     {
-        pick_up(() => main.sp_powerup_3);
-        run(0.2);
+        open("arcade");
+        run(0.6);
         aim_up();
+        run(0.1);
+        drop(main.powerup, "powerup_99", main.sp_powerup_3, -1, 0);
+        run(0.2);
+        eater_start.command("aim", "960", "80");
         run(2);
-        Assert.Equal(0f, Math.Min(facing, 360 - facing), 1f);
+        Assert.Equal(90f, facing, 1f);
 
         run(4);
-        Assert.Equal(90f, facing, 1f);
+        Assert.Equal(270f, facing, 1f);
     }
 
     [Fact]
