@@ -7,9 +7,7 @@ public class fault_tests
     [Fact]
     public void an_alcohol_pickup_ends_and_the_pointer_aims_again()
     {
-        open("arcade");
-        eater_start.run(0.6);
-        drop(main.powerup, "powerup_99", main.sp_powerup_6, -1.2f, 0);
+        pick_up(() => main.sp_powerup_6);
         eater_start.run(0.3);
         Assert.True(eater.alcohol.isPlaying);
 
@@ -30,9 +28,7 @@ public class fault_tests
     [InlineData("survival")]
     public void health_taken_past_0_without_standing_on_it_ends_the_round(string mode)
     {
-        open(mode);
-        eater_start.run(0.6);
-        drop(main.powerup, "powerup_99", main.sp_powerup_2, -1, 0);
+        pick_up(() => main.sp_powerup_2, mode);
         eater_start.run(0.2);
         // Poison has taken 1, so enemies taking 5 each step over 0.
         for (int i = 0; i <= eater.healthCounter / 5; i++)

@@ -88,14 +88,6 @@ public class job_tests
         Assert.Equal("health_8", sprite(eater.health_parent));
     }
 
-    // A power-up of that look reaches the eater 0.1 s after this returns.
-    static void pick_up(Func<Sprite> look)
-    {
-        open("arcade");
-        run(0.6);
-        drop(main.powerup, "powerup_99", look(), -1, 0);
-    }
-
     // Health less what the round's own enemies took and plus what its food gave.
     static float health_from_spells => eater.healthCounter + 5 * reported("hit enemy_") - 5 * reported("hit health_");
 
@@ -126,11 +118,8 @@ public class job_tests
     [Fact]
     public void freeze_keeps_the_pointer_from_turning_the_rotator_for_a_while()
     {
-        open("arcade");
-        run(0.6);
+        pick_up(() => main.sp_powerup_3);
         aim_up();
-        run(0.1);
-        drop(main.powerup, "powerup_99", main.sp_powerup_3, -1, 0);
         run(0.2);
         eater_start.command("aim", "960", "80");
         run(2);

@@ -38,6 +38,14 @@ static class test_scene
         return item;
     }
 
+    // A power-up of that look reaches the eater 0.1 s after this returns.
+    public static void pick_up(Func<Sprite> look, string mode = "arcade")
+    {
+        open(mode);
+        run(0.6);
+        drop(main.powerup, "powerup_99", look(), -1, 0);
+    }
+
     public static void run(double seconds) => eater_start.run(seconds);
 
     // The contacts of the eater that the start has reported, such as "hit enemy_".
