@@ -222,9 +222,8 @@ public class eater_eaterScript : MonoBehaviour
             eaterColObj.gameObject.GetComponent<SpriteRenderer>().enabled = false;
             eaterColObj.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
 
-            // Nothing clamps this sum. The Range attribute only limits the inspector slider, so
-            // 100 + 5 gives 105, and no bar sprite matches that value.
-            healthCounter += 5f;
+            // Held at 100, the top of the Range and of the bar's sprites.
+            healthCounter = Mathf.Min(healthCounter + 5f, 100f);
 
             // Saved on every change so the stored value always tracks the live counter.
             PlayerPrefs.SetFloat("health", healthCounter);

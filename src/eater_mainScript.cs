@@ -136,6 +136,8 @@ public class eater_mainScript : MonoBehaviour
 
     public Color32[] colors = new Color32[5];
     public int rotator_decider;
+    // The survival second or combo score at which the rotator sprite was last drawn anew.
+    int rotator_sprite_mark;
 
     public float move_speed = 1f; // Value of Game Speed
     public Camera Kamera;
@@ -250,8 +252,9 @@ public class eater_mainScript : MonoBehaviour
             {
 
             }
-            else if ((Time.timeSinceLevelLoad % 60) == 0)//Increment Every 60 seconds
+            else if (Mathf.FloorToInt(Time.timeSinceLevelLoad) % 60 == 0 && Mathf.FloorToInt(Time.timeSinceLevelLoad) != rotator_sprite_mark)//Increment Every 60 seconds
             {
+                rotator_sprite_mark = Mathf.FloorToInt(Time.timeSinceLevelLoad);
                 StartRotatorSprite_legend();
                 step = move_speed * Time.deltaTime;
             }
@@ -265,8 +268,9 @@ public class eater_mainScript : MonoBehaviour
             {
 
             }
-            else if (PlayerPrefs.GetInt("combo_score") % 120 == 0)//Increment Every 120 Combo
+            else if (PlayerPrefs.GetInt("combo_score") % 120 == 0 && PlayerPrefs.GetInt("combo_score") != rotator_sprite_mark)//Increment Every 120 Combo
             {
+                rotator_sprite_mark = PlayerPrefs.GetInt("combo_score");
                 StartRotatorSprite_child();
                 step = move_speed * Time.deltaTime;
             }
@@ -426,10 +430,14 @@ public class eater_mainScript : MonoBehaviour
             combo_parent.SetActive(false);
             combo_type.SetActive(false);
         }
-        // Resets the per-step catch count that OnCollisionEnter2D uses as the comboNames index.
+        // Resets the per-step catch count that OnCollisionEnter2D uses as the comboNames index, and
+        // clears the names this step wrote so that later catches do not handle them again.
         if (combo >= 1)
         {
-            comboNames.Remove(combo.ToString());
+            for (int combo_entry = 1; combo_entry <= combo; combo_entry++)
+            {
+                comboNames[combo_entry] = "";
+            }
             combo = 0;
         }
         // A new background coroutine starts on every fixed step. All of them share tim, and each
@@ -536,7 +544,7 @@ public class eater_mainScript : MonoBehaviour
                     dupEnemy();
                     dupHealth();
                 }
-                else if (Time.timeSinceLevelLoad > 2160 && Time.timeSinceLevelLoad < 2300)
+                else if (Time.timeSinceLevelLoad > 2160 && Time.timeSinceLevelLoad < 2400)
                 {
                     timerCtr = 0.6f;
                     dupEnemy();
@@ -598,7 +606,7 @@ public class eater_mainScript : MonoBehaviour
                     timerCtr_powerup = 2f;
                     dupPowerUp();
                 }
-                else if (Time.timeSinceLevelLoad > 2160 && Time.timeSinceLevelLoad < 2300)
+                else if (Time.timeSinceLevelLoad > 2160 && Time.timeSinceLevelLoad < 2400)
                 {
                     timerCtr_powerup = 1f;
                     dupPowerUp();
@@ -662,7 +670,7 @@ public class eater_mainScript : MonoBehaviour
                     timerCtr = 0.7f;
                     dupEnemy();
                 }
-                else if (timeScore > 2160 && timeScore < 2300)
+                else if (timeScore > 2160 && timeScore < 2400)
                 {
                     timerCtr = 0.6f;
                     dupEnemy();
@@ -722,7 +730,7 @@ public class eater_mainScript : MonoBehaviour
                     timerCtr_powerup = 2f;
                     dupPowerUp();
                 }
-                else if (timeScore > 2160 && timeScore < 2300)
+                else if (timeScore > 2160 && timeScore < 2400)
                 {
                     timerCtr_powerup = 1f;
                     dupPowerUp();
@@ -802,11 +810,14 @@ public class eater_mainScript : MonoBehaviour
         if (PlayerPrefs.GetInt("kidss") == 1)
         {
             // Game over comes once healthCounter reaches 0 or below. This branch runs on every
-            // frame while that holds.
+            // frame while that holds; the death sound starts only on the first.
             if (bloodd.healthCounter <= 0f)
             {
                 legend_music.Pause();
-                death_sound.Play();
+                if (pause_script.Banner.GetComponent<SpriteRenderer>().sprite != GameoverSprite)
+                {
+                    death_sound.Play();
+                }
                 pause_script.Banner.GetComponent<SpriteRenderer>().sprite = GameoverSprite;
                 pause_script.resume.GetComponent<SpriteRenderer>().sprite = pause_script.retryBtnSprite;
 
@@ -841,7 +852,10 @@ public class eater_mainScript : MonoBehaviour
             if (bloodd.healthCounter <= 0f)
             {
                 legend_music.Pause();
-                death_sound.Play();
+                if (pause_script.Banner.GetComponent<SpriteRenderer>().sprite != GameoverSprite)
+                {
+                    death_sound.Play();
+                }
                 pause_script.Banner.GetComponent<SpriteRenderer>().sprite = GameoverSprite;
                 pause_script.resume.GetComponent<SpriteRenderer>().sprite = pause_script.retryBtnSprite;
 
@@ -1362,8 +1376,8 @@ public class eater_mainScript : MonoBehaviour
     public IEnumerator heal_spell()
     {
         // healTime reads 4, 3, 2, 1, 0 before turning negative, so the heal adds 5 health, one
-        // point roughly every 1.1 s. It then stops the effect and hides the bar. The loop bound of
-        // 6 leaves room for the pass that breaks.
+        // point roughly every 1.1 s, up to 100. It then stops the effect and hides the bar. The loop
+        // bound of 6 leaves room for the pass that breaks.
         healTime = 5f;
         takenHeal = false;
         StartCoroutine(bar_anim());
@@ -1373,7 +1387,7 @@ public class eater_mainScript : MonoBehaviour
             healTime -= 1;
             if (healTime >= 0)
             {
-                bloodd.healthCounter = (bloodd.healthCounter + 1);
+                bloodd.healthCounter = Mathf.Min(bloodd.healthCounter + 1, 100f);
                 PlayerPrefs.SetFloat("health", bloodd.healthCounter);
 
 
@@ -1465,7 +1479,7 @@ public class eater_mainScript : MonoBehaviour
             if (chilliTime >= 0)
             {
                 move_speed = 5f;
-                step = move_speed * Time.deltaTime;
+                step = move_speed * Time.fixedDeltaTime;
 
                 yield return new WaitForSeconds(.05f);
             }
@@ -1477,7 +1491,7 @@ public class eater_mainScript : MonoBehaviour
 
                 // This value lasts only until the next fixed step, when the schedule sets step
                 // again because takenChilli is now false.
-                step = 1f * Time.deltaTime;
+                step = 1f * Time.fixedDeltaTime;
                 break;
             }
             yield return new WaitForSeconds(.1f);
@@ -1553,7 +1567,8 @@ public class eater_mainScript : MonoBehaviour
     {
         // Zooms out over 51 steps of 0.05 s: orthographic size goes from 5 to 6.5, score scale
         // from 0.8 to 1.05, and the score parent rises 1 unit. The inner loop then steps back to
-        // size 5 and scale 0.8 at 0.01 s per step.
+        // size 5 and scale 0.8 at 0.01 s per step. Five such passes 1 s apart, then the effect
+        // stops.
         float spectacle_time = 5f;
         float empty_parent_y_movement = 4.452f;
         bool takenSpectacle = false;
@@ -1570,7 +1585,7 @@ public class eater_mainScript : MonoBehaviour
             if (spectacle_time >= 0)
             {
                 float spec_size = 5f;
-                for (spectacleMode = 0; spectacleMode <= 50; spectacleMode++)
+                for (int zoom_step = 0; zoom_step <= 50; zoom_step++)
                 {
                     score.transform.localScale = new Vector3(score_scale_x, score_scale_y, 0);
                     Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -(float)0.0008);
@@ -1580,9 +1595,9 @@ public class eater_mainScript : MonoBehaviour
                     empty_parent_y_movement += .02f;
                     spec_size += .03f;
 
-                    if (spectacleMode == 50)
+                    if (zoom_step == 50)
                     {
-                        for (spectacleMode = 0; spectacleMode <= 50; spectacleMode++)
+                        for (int zoom_back_step = 0; zoom_back_step <= 50; zoom_back_step++)
                         {
                             score_scale_x -= .005f;
                             score_scale_y -= .005f;

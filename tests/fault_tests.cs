@@ -58,4 +58,48 @@ public class fault_tests
         Assert.Same(main.rot_1, main.rotator.GetComponent<SpriteRenderer>().sprite);
         Assert.NotNull(main.rotator.GetComponent<PolygonCollider2D>());
     }
+
+    [Fact]
+    public void heal_at_full_health_keeps_it_at_100()
+    {
+        pick_up(() => main.sp_powerup_1, "survival");
+        run(1.5);
+        Assert.Equal(100f, eater.healthCounter);
+    }
+
+    [Fact]
+    public void two_catches_in_one_step_do_not_count_again_in_later_catches()
+    {
+        open("arcade");
+        run(0.6);
+        drop(main.enemy, "enemy_91", main.sp_enemy_1, 1.6f, 0);
+        drop(main.enemy, "enemy_92", main.sp_enemy_1, 1.6f, 0);
+        run(0.2);
+        int com = main.com;
+        int score = PlayerPrefs.GetInt("combo_score");
+
+        drop(main.enemy, "enemy_93", main.sp_enemy_1, 1.6f, 0);
+        run(0.2);
+        Assert.Equal(com + 1, main.com);
+        Assert.Equal(score + com + 1, PlayerPrefs.GetInt("combo_score"));
+    }
+
+    [Fact]
+    public void a_combo_score_of_120_changes_the_rotator_once()
+    {
+        open("arcade");
+        run(0.6);
+        var collider = main.rotator.GetComponent<PolygonCollider2D>();
+        for (int caught = 10; PlayerPrefs.GetInt("combo_score") < 120; caught++)
+        {
+            drop(main.enemy, "enemy_9" + caught, main.sp_enemy_1, 1.6f, 0);
+            run(0.06);
+        }
+        Assert.Equal(120, PlayerPrefs.GetInt("combo_score"));
+        Assert.NotSame(collider, main.rotator.GetComponent<PolygonCollider2D>());
+
+        collider = main.rotator.GetComponent<PolygonCollider2D>();
+        run(0.2);
+        Assert.Same(collider, main.rotator.GetComponent<PolygonCollider2D>());
+    }
 }

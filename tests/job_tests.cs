@@ -162,6 +162,10 @@ public class job_tests
         Assert.True(main.kamera.orthographicSize > 5.5f);
         run(3);
         Assert.Equal(5f, main.kamera.orthographicSize, 0.001f);
+
+        // Five passes, then the effect stops.
+        run(22);
+        Assert.False(eater.specs.isPlaying);
     }
 
     [Fact]
@@ -229,6 +233,7 @@ public class job_tests
         var enemy = GameObject.Find("enemy_1").transform.position;
         run(1);
         Assert.Equal(enemy, GameObject.Find("enemy_1").transform.position);
+        Assert.True(main.death_sound.time >= 0.99f);
 
         eater_start.command("resume");
         run(0.1);

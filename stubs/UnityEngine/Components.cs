@@ -48,9 +48,18 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        double started;
+
         public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        // Seconds since Play while it plays. Sound runs in real time, on through a pause.
+        public float time => isPlaying ? (float)(PlayerLoop.realTime - started) : 0f;
+
+        public void Play()
+        {
+            isPlaying = true;
+            started = PlayerLoop.realTime;
+        }
 
         public void Pause() => isPlaying = false;
     }

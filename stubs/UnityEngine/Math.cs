@@ -84,6 +84,8 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f);
 
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public struct Color

@@ -16,6 +16,8 @@ namespace UnityEngine
 
         // The fixed step inside FixedUpdate and the contact step, the frame's scaled time elsewhere.
         public static float deltaTime => PlayerLoop.inFixedStep ? (float)PlayerLoop.Step : (float)PlayerLoop.frameDelta;
+
+        public static float fixedDeltaTime => (float)PlayerLoop.Step;
     }
 
     public class WaitForSeconds
