@@ -98,7 +98,7 @@ public class eater_eaterScript : MonoBehaviour
 
         // Rolled for every collision but only read in the enemy branch. Random.Range with ints
         // excludes the upper bound, so 0..6 gives seven outcomes, one per hit effect.
-        int kiddo = Random.Range(0, 7);
+        int hit_effect = Random.Range(0, 7);
 
         // Power-ups are handled in two blocks. This first one shows the loading screen and starts
         // the spell. The block further down plays the pickup sound. Both hide the object.
@@ -158,47 +158,47 @@ public class eater_eaterScript : MonoBehaviour
 
                 // Integer Random.Range excludes the maximum, so this yields 1..7, one value per
                 // named spell. No value falls through without a spell.
-                int radomizer = Random.Range(1, 8);
+                int random_spell = Random.Range(1, 8);
 
-                if (radomizer == 1)
+                if (random_spell == 1)
                 {
                     heal.Play();
                     StartCoroutine(mainScript.heal_spell());
                 }
 
-                else if (radomizer == 2)
+                else if (random_spell == 2)
                 {
                     poison.Play();
 
                     StartCoroutine(mainScript.poison_spell());
                 }
 
-                else if (radomizer == 3)
+                else if (random_spell == 3)
                 {
                     freeze.Play();
 
                     StartCoroutine(mainScript.freeze_spell());
                 }
 
-                else if (radomizer == 4)
+                else if (random_spell == 4)
                 {
                     chilly.Play();
                     StartCoroutine(mainScript.red_chilli());
                 }
 
-                else if (radomizer == 5)
+                else if (random_spell == 5)
                 {
                     shield.Play();
 
                     StartCoroutine(mainScript.shield());
                 }
 
-                else if (radomizer == 6)
+                else if (random_spell == 6)
                 {
                     alcohol.Play();
                     StartCoroutine(mainScript.alcohol());
                 }
-                else if (radomizer == 7)
+                else if (random_spell == 7)
                 {
                     specs.Play();
 
@@ -235,7 +235,7 @@ public class eater_eaterScript : MonoBehaviour
         {
             enemy.Play();
 
-            if (kiddo == 0)
+            if (hit_effect == 0)
             {
                 // The effect is moved to the contact object first so the burst appears where the
                 // hit happened, not where the effect was last used.
@@ -243,37 +243,37 @@ public class eater_eaterScript : MonoBehaviour
                 boom.Play();
             }
 
-            else if (kiddo == 1)
+            else if (hit_effect == 1)
             {
                 pow.transform.position = eaterColObj.transform.position;
                 pow.Play();
             }
 
-            else if (kiddo == 2)
+            else if (hit_effect == 2)
             {
                 kaboom.transform.position = eaterColObj.transform.position;
                 kaboom.Play();
             }
 
-            else if (kiddo == 3)
+            else if (hit_effect == 3)
             {
                 splash.transform.position = eaterColObj.transform.position;
                 splash.Play();
             }
 
-            else if (kiddo == 4)
+            else if (hit_effect == 4)
             {
                 bang.transform.position = eaterColObj.transform.position;
                 bang.Play();
             }
 
-            else if (kiddo == 5)
+            else if (hit_effect == 5)
             {
                 puff.transform.position = eaterColObj.transform.position;
                 puff.Play();
             }
 
-            else if (kiddo == 6)
+            else if (hit_effect == 6)
             {
                 crash.transform.position = eaterColObj.transform.position;
                 crash.Play();
