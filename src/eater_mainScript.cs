@@ -48,7 +48,7 @@ public class eater_mainScript : MonoBehaviour
     public Sprite sp_powerup_1, sp_powerup_2, sp_powerup_3, sp_powerup_4, sp_powerup_5, sp_powerup_6, sp_powerup_7, sp_powerup_8;
     public Sprite sp_health_1, sp_health_2, sp_health_3, sp_health_4, sp_health_5, sp_health_6, sp_health_7, sp_health_8, sp_health_9, sp_health_10;
 
-    GameObject[] EnemyObjTags;
+    GameObject[] items_in_play;
     GameObject[] health_backdrop_sprites, enemy_backdrop_sprites, powerup_backdrop_sprites;
 
     float step;
@@ -83,7 +83,7 @@ public class eater_mainScript : MonoBehaviour
     public TextMesh highscore, score;
 
     public float normalScore;
-    bool combo_breaken;
+    bool combo_broken;
     public Camera kamera;
     public Vector3 pos;
     public eater_eaterScript eater;
@@ -745,27 +745,27 @@ public class eater_mainScript : MonoBehaviour
 
         // Items and backdrops are moved only if they carry these tags, which the spawn methods
         // set. The search runs on every fixed step.
-        EnemyObjTags = GameObject.FindGameObjectsWithTag("insObj");
+        items_in_play = GameObject.FindGameObjectsWithTag("insObj");
         health_backdrop_sprites = GameObject.FindGameObjectsWithTag("health_backdrop");
         enemy_backdrop_sprites = GameObject.FindGameObjectsWithTag("enemy_backdrop");
         powerup_backdrop_sprites = GameObject.FindGameObjectsWithTag("powerup_backdrop");
 
-        foreach (GameObject EnemyIns in EnemyObjTags)
+        foreach (GameObject item in items_in_play)
         {
             // Items are told apart by the name prefix set at spawn, and all three kinds close in
             // at the same step.
-            if (EnemyIns.name.Contains("health_"))
+            if (item.name.Contains("health_"))
             {
-                EnemyIns.transform.position = Vector3.MoveTowards(EnemyIns.transform.position, insPosZero, step);
+                item.transform.position = Vector3.MoveTowards(item.transform.position, insPosZero, step);
 
             }
-            else if (EnemyIns.name.Contains("enemy_"))
+            else if (item.name.Contains("enemy_"))
             {
-                EnemyIns.transform.position = Vector3.MoveTowards(EnemyIns.transform.position, insPosZero, step);
+                item.transform.position = Vector3.MoveTowards(item.transform.position, insPosZero, step);
             }
-            else if (EnemyIns.name.Contains("powerup_"))
+            else if (item.name.Contains("powerup_"))
             {
-                EnemyIns.transform.position = Vector3.MoveTowards(EnemyIns.transform.position, insPosZero, step);
+                item.transform.position = Vector3.MoveTowards(item.transform.position, insPosZero, step);
             }
         }
         foreach (GameObject health_backdrops in health_backdrop_sprites)
@@ -938,45 +938,45 @@ public class eater_mainScript : MonoBehaviour
         }
 
         // Integer Random.Range excludes 7, so each of the seven effects has a 1 in 7 chance.
-        int random_pan = UnityEngine.Random.Range(0, 7);
-        if (random_pan == 0)
+        int hit_effect = UnityEngine.Random.Range(0, 7);
+        if (hit_effect == 0)
         {
             boom.transform.position = colObj.transform.position;
             boom.Play();
         }
-        else if (random_pan == 1)
+        else if (hit_effect == 1)
         {
             pow.transform.position = colObj.transform.position;
             pow.Play();
         }
-        else if (random_pan == 2)
+        else if (hit_effect == 2)
         {
             kaboom.transform.position = colObj.transform.position;
             kaboom.Play();
         }
-        else if (random_pan == 3)
+        else if (hit_effect == 3)
         {
             splash.transform.position = colObj.transform.position;
             splash.Play();
         }
-        else if (random_pan == 4)
+        else if (hit_effect == 4)
         {
             bang.transform.position = colObj.transform.position;
             bang.Play();
         }
-        else if (random_pan == 5)
+        else if (hit_effect == 5)
         {
             puff.transform.position = colObj.transform.position;
             puff.Play();
         }
-        else if (random_pan == 6)
+        else if (hit_effect == 6)
         {
             crash.transform.position = colObj.transform.position;
             crash.Play();
         }
-        if (combo_breaken)
+        if (combo_broken)
         {
-            combo_breaken = false;
+            combo_broken = false;
         }
         combo = combo + 1;
         // comboNames is indexed, not appended to, so it must already hold more than combo entries
@@ -987,9 +987,9 @@ public class eater_mainScript : MonoBehaviour
 
         // Every entry in comboNames is handled, not just the new one, and each matching entry acts
         // on the object just hit. An entry containing none of the three prefixes does nothing.
-        foreach (string combo_frds in comboNames)
+        foreach (string combo_name in comboNames)
         {
-            if (combo_frds.Contains("enemy_"))
+            if (combo_name.Contains("enemy_"))
             {
                 StartCoroutine(small_shake());
                 colObj.gameObject.GetComponent<SpriteRenderer>().enabled = false;
@@ -1020,13 +1020,13 @@ public class eater_mainScript : MonoBehaviour
                     Red_burst_particle.Play();
                 }
             }
-            else if (combo_frds.Contains("health_"))
+            else if (combo_name.Contains("health_"))
             {
                 Green_burst_particles.transform.position = colObj.transform.position;
                 colObj.gameObject.GetComponent<SpriteRenderer>().enabled = false;
                 colObj.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
                 // Catching food breaks the chain: com goes back to 0 and the combo display hides.
-                combo_breaken = true;
+                combo_broken = true;
                 com = 0;
                 combo_parent.SetActive(false);
                 combo_type.SetActive(false);
@@ -1044,13 +1044,13 @@ public class eater_mainScript : MonoBehaviour
                 }
 
             }
-            else if (combo_frds.Contains("powerup_"))
+            else if (combo_name.Contains("powerup_"))
             {
                 colObj.gameObject.GetComponent<SpriteRenderer>().enabled = false;
                 colObj.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
                 Brown_burst_particles.transform.position = colObj.transform.position;
                 Green_burst_particles.transform.position = colObj.transform.position;
-                combo_breaken = true;
+                combo_broken = true;
                 com = 0;
                 combo_parent.SetActive(false);
                 combo_type.SetActive(false);
@@ -1472,7 +1472,7 @@ public class eater_mainScript : MonoBehaviour
         takenChilli = true;
         chilliTime = 5f;
         StartCoroutine(bar_anim());
-        for (int freezerTime = 0; ; freezerTime++)
+        for (int chilli_pass = 0; ; chilli_pass++)
         {
             chilliTime -= .1f;
 
@@ -1506,7 +1506,7 @@ public class eater_mainScript : MonoBehaviour
         shieldTime = 5f;
         takenShield = true;
         StartCoroutine(bar_anim());
-        for (int shieldTime1 = 0; ; shieldTime1++)
+        for (int shield_pass = 0; ; shield_pass++)
         {
             shieldTime -= .1f;
 
@@ -1536,7 +1536,7 @@ public class eater_mainScript : MonoBehaviour
         alcoholTime = 5f;
         takenAlcohol = true;
         StartCoroutine(bar_anim());
-        for (int freezerTime = 0; ; freezerTime++)
+        for (int alcohol_pass = 0; ; alcohol_pass++)
         {
 
             if (alcoholTime >= 0)
@@ -1652,9 +1652,9 @@ public class eater_mainScript : MonoBehaviour
         // Fills the slider by 0.02 every 0.1 s, from 0 to 1 in 5 s, then resets it and hides the
         // bar. sliderVal is shared, so overlapping runs add together.
         eater.loadingScreen.SetActive(true);
-        for (int shieldTime = 0; shieldTime <= 50; shieldTime++)
+        for (int fill_step = 0; fill_step <= 50; fill_step++)
         {
-            if (shieldTime < 50)
+            if (fill_step < 50)
             {
                 sliderVal = sliderVal + .02f;
                 slider.value = sliderVal;
@@ -2130,7 +2130,7 @@ public class eater_mainScript : MonoBehaviour
     IEnumerator combo_anim()
     {
         // Holds both hit flags on for six passes of 0.4 s, 2.4 s in all, then clears them.
-        for (int type = 0; type <= 5; type++)
+        for (int hit_pass = 0; hit_pass <= 5; hit_pass++)
         {
             combo_parent_anim.SetBool("combo_hit_parent", true);
             combo_type_anim.SetBool("combo_hit", true);
