@@ -1571,11 +1571,8 @@ public class eater_mainScript : MonoBehaviour
         // stops.
         float spectacle_time = 5f;
         float empty_parent_y_movement = 4.452f;
-        bool takenSpectacle = false;
         float score_scale_x = .8f;
         float score_scale_y = .8f;
-        float combo_parent_scale_x = 1f;
-        float combo_parent_scale_y = 1f;
 
         StartCoroutine(bar_anim());
         for (int spectacleMode = 0; spectacleMode <= 6; spectacleMode++)
