@@ -205,7 +205,7 @@ public class eater_mainScript : MonoBehaviour
 
             timeScore = 0;
             timeScore = Mathf.RoundToInt(Time.timeSinceLevelLoad);
-            score.GetComponent<TextMesh>().text = (timeScore).ToString();
+            score.text = timeScore.ToString();
         }
         else
         {
@@ -246,7 +246,7 @@ public class eater_mainScript : MonoBehaviour
             // timeSinceLevelLoad follows scaled time, so paused time does not add to the survival
             // score.
             timeScore = Mathf.RoundToInt(Time.timeSinceLevelLoad);
-            score.GetComponent<TextMesh>().text = (timeScore).ToString();
+            score.text = timeScore.ToString();
 
             if (Time.timeSinceLevelLoad == 0)
             {
@@ -262,7 +262,7 @@ public class eater_mainScript : MonoBehaviour
         else if (PlayerPrefs.GetInt("kidss") == 0)
         {
             PlayerPrefs.SetInt("combo_score", PlayerPrefs.GetInt("combo_score"));
-            score.GetComponent<TextMesh>().text = (PlayerPrefs.GetInt("combo_score")).ToString();
+            score.text = PlayerPrefs.GetInt("combo_score").ToString();
 
             if (PlayerPrefs.GetInt("combo_score") == 0)
             {
@@ -983,7 +983,7 @@ public class eater_mainScript : MonoBehaviour
         // or this throws ArgumentOutOfRangeException. FixedUpdate sets combo back to 0 on every
         // fixed step, so combo is normally 1 here. It only goes higher when several collisions
         // arrive within one step.
-        comboNames[combo] = colObj.gameObject.name.ToString();
+        comboNames[combo] = colObj.gameObject.name;
 
         // Every entry in comboNames is handled, not just the new one, and each matching entry acts
         // on the object just hit. An entry containing none of the three prefixes does nothing.
@@ -1004,8 +1004,8 @@ public class eater_mainScript : MonoBehaviour
                     // In combo-score mode each enemy catch adds the running com to the stored
                     // score. With one matching entry per catch, three enemies in a row add 1 + 2 +
                     // 3 = 6.
-                    PlayerPrefs.SetInt("combo_score", (PlayerPrefs.GetInt("combo_score") + com));
-                    score.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("combo_score").ToString();
+                    PlayerPrefs.SetInt("combo_score", PlayerPrefs.GetInt("combo_score") + com);
+                    score.text = PlayerPrefs.GetInt("combo_score").ToString();
                 }
 
                 // These checks compare sprite asset names, so renaming those assets changes which
@@ -1585,8 +1585,8 @@ public class eater_mainScript : MonoBehaviour
                 for (int zoom_step = 0; zoom_step <= 50; zoom_step++)
                 {
                     score.transform.localScale = new Vector3(score_scale_x, score_scale_y, 0);
-                    Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -(float)0.0008);
-                    kamera.GetComponent<Camera>().orthographicSize = spec_size;
+                    Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -0.0008f);
+                    kamera.orthographicSize = spec_size;
                     score_scale_x += .005f;
                     score_scale_y += .005f;
                     empty_parent_y_movement += .02f;
@@ -1600,9 +1600,9 @@ public class eater_mainScript : MonoBehaviour
                             score_scale_y -= .005f;
                             spec_size -= .03f;
                             score.transform.localScale = new Vector3(score_scale_x, score_scale_y, 0);
-                            kamera.GetComponent<Camera>().orthographicSize = spec_size;
+                            kamera.orthographicSize = spec_size;
                             empty_parent_y_movement = 4.452f;
-                            Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -(float)0.0008);
+                            Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -0.0008f);
                             yield return new WaitForSeconds(.01f);
                         }
 
@@ -1614,11 +1614,11 @@ public class eater_mainScript : MonoBehaviour
             else
             {
                 empty_parent_y_movement = 4.452f;
-                Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -(float)0.0008);
+                Empty_movement_parent.transform.position = new Vector3(-0.28f, empty_parent_y_movement, -0.0008f);
                 score.transform.localScale = new Vector3(.8f, .8f, 0);
                 bloodd.specs.Stop();
                 eater.loadingScreen.SetActive(false);
-                kamera.GetComponent<Camera>().orthographicSize = 5;
+                kamera.orthographicSize = 5;
                 break;
             }
             yield return new WaitForSeconds(1f);
@@ -1733,7 +1733,7 @@ public class eater_mainScript : MonoBehaviour
     {
         for (int i = 0; i <= 50; i++)
         {
-            kamera.GetComponent<Camera>().backgroundColor = Color.Lerp(re, gre, tim);
+            kamera.backgroundColor = Color.Lerp(re, gre, tim);
             tim += 0.0002f;
 
             if (tim > 0.9f)
@@ -1752,7 +1752,7 @@ public class eater_mainScript : MonoBehaviour
     {
         for (int i = 0; i <= 50; i++)
         {
-            kamera.GetComponent<Camera>().backgroundColor = Color.Lerp(gre, blu, tim);
+            kamera.backgroundColor = Color.Lerp(gre, blu, tim);
             tim += 0.0002f;
 
             if (tim > 0.9f)
@@ -1769,7 +1769,7 @@ public class eater_mainScript : MonoBehaviour
     {
         for (int i = 0; i <= 50; i++)
         {
-            kamera.GetComponent<Camera>().backgroundColor = Color.Lerp(blu, pink, tim);
+            kamera.backgroundColor = Color.Lerp(blu, pink, tim);
             tim += 0.0002f;
 
             if (tim > 0.7f)
@@ -1786,7 +1786,7 @@ public class eater_mainScript : MonoBehaviour
     {
         for (int i = 0; i <= 50; i++)
         {
-            kamera.GetComponent<Camera>().backgroundColor = Color.Lerp(pink, re, tim);
+            kamera.backgroundColor = Color.Lerp(pink, re, tim);
             tim += 0.0002f;
 
             if (tim > 0.7f)
@@ -1803,7 +1803,7 @@ public class eater_mainScript : MonoBehaviour
     {
         for (int i = 0; i <= 50; i++)
         {
-            kamera.GetComponent<Camera>().backgroundColor = Color.Lerp(re, yellow, tim);
+            kamera.backgroundColor = Color.Lerp(re, yellow, tim);
             tim += 0.0002f;
 
             if (tim > 0.7f)
@@ -1831,7 +1831,7 @@ public class eater_mainScript : MonoBehaviour
         {
             StartCoroutine(combo_anim());
             combo_parent.GetComponent<SpriteRenderer>().sprite = com_1;
-            combo_parent.transform.rotation = Quaternion.Euler(0, 0, -0);
+            combo_parent.transform.rotation = Quaternion.Euler(0, 0, 0);
             combo_type.GetComponent<SpriteRenderer>().sprite = null;
         }
         else if (com == 2)
@@ -1853,7 +1853,7 @@ public class eater_mainScript : MonoBehaviour
             StartCoroutine(combo_anim());
 
             combo_parent.GetComponent<SpriteRenderer>().sprite = com_4;
-            combo_parent.transform.rotation = Quaternion.Euler(0, 0, -0);
+            combo_parent.transform.rotation = Quaternion.Euler(0, 0, 0);
             combo_type.GetComponent<SpriteRenderer>().sprite = nice_combo;
 
         }
@@ -1878,7 +1878,7 @@ public class eater_mainScript : MonoBehaviour
             StartCoroutine(combo_anim());
 
             combo_parent.GetComponent<SpriteRenderer>().sprite = com_7;
-            combo_parent.transform.rotation = Quaternion.Euler(0, 0, -0);
+            combo_parent.transform.rotation = Quaternion.Euler(0, 0, 0);
             combo_type.GetComponent<SpriteRenderer>().sprite = ultra_combo;
         }
         else if (com == 8)
