@@ -916,9 +916,9 @@ public class eater_mainScript : MonoBehaviour
     {
         if (Input.GetAxis("Fire1") == 1)
         {
-            Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
-            pos = Input.mousePosition - pos;
-            float ang = Mathf.Atan2(pos.y, pos.x) * Mathf.Rad2Deg - baseAngle;
+            Vector3 pointer_offset = Camera.main.WorldToScreenPoint(transform.position);
+            pointer_offset = Input.mousePosition - pointer_offset;
+            float ang = Mathf.Atan2(pointer_offset.y, pointer_offset.x) * Mathf.Rad2Deg - baseAngle;
             transform.rotation = Quaternion.AngleAxis(ang, Vector3.forward);
         }
     }
@@ -1541,11 +1541,11 @@ public class eater_mainScript : MonoBehaviour
 
             if (alcoholTime >= 0)
             {
-                Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
-                pos = Input.mousePosition - pos;
+                Vector3 pointer_offset = Camera.main.WorldToScreenPoint(transform.position);
+                pointer_offset = Input.mousePosition - pointer_offset;
                 // The angle is negated, mirroring the aim across the horizontal axis: a pointer
                 // straight above turns the object to -90.
-                float ang = -Mathf.Atan2(pos.y, pos.x) * Mathf.Rad2Deg - baseAngle;
+                float ang = -Mathf.Atan2(pointer_offset.y, pointer_offset.x) * Mathf.Rad2Deg - baseAngle;
                 transform.rotation = Quaternion.AngleAxis(ang, Vector3.forward);
                 alcoholTime -= 1;
                 yield return new WaitForSeconds(.5f);
